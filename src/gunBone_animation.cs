@@ -1,0 +1,52 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class gunBone_animation : MonoBehaviour
+{
+	public AnimationClip walking;
+	public AnimationClip stopWalking;
+	public Vector3 gunBone_pos;
+	public GameObject gunBone;
+	public virtual void Start()
+	{
+		base.gameObject.GetComponent<Animation>().AddClip(this.walking, "walking");
+		base.gameObject.GetComponent<Animation>().AddClip(this.stopWalking, "stopWalking");
+	}
+	public virtual void Update()
+	{
+		bool flag = true;
+		// Captured before Walking, so the aiming branch there snaps back to the bone's position
+		// from this frame.
+		this.gunBone_pos = this.gunBone.transform.position;
+		this.Walking();
+		// Runs after Walking, so aiming stops the clip even when isWalking just played it.
+		if (sight.willAim == flag)
+		{
+			base.gameObject.GetComponent<Animation>().Stop("walking");
+		}
+	}
+	public virtual void Walking()
+	{
+		bool flag;
+		if (PlayerPrefs.GetInt("isWalking") == 1)
+		{
+			base.gameObject.GetComponent<Animation>().Play("walking");
+		}
+		if (PlayerPrefs.GetInt("isWalking") == 0)
+		{
+			if (!sight.stillAiming)
+			{
+				base.gameObject.GetComponent<Animation>().Stop("walking");
+			}
+			flag = true;
+			if (sight.stillAiming == flag)
+			{
+				base.gameObject.GetComponent<Animation>().Stop("walking");
+				base.gameObject.transform.position = this.gunBone_pos;
+			}
+		}
+	}
+	public gunBone_animation() { }
+}
