@@ -99,7 +99,6 @@ public static class Host
 				break;
 			default:
 				throw new ArgumentException("unknown command " + w[0]);
-				break;
 		}
 	}
 

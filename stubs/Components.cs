@@ -75,6 +75,9 @@ namespace UnityEngine
 		double since;
 		public AnimationClip clip;
 
+		/// <summary>Whether a clip is playing, as `show` reports it.</summary>
+		public bool isPlaying => playing != null && IsPlaying(playing);
+
 		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : null;
 
 		public void AddClip(AnimationClip clip, string newName) => states[newName] = new AnimationState { clip = clip };
