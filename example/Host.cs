@@ -49,13 +49,8 @@ public static class Host
 				Run(float.Parse(w[1], CultureInfo.InvariantCulture));
 				break;
 			case "click":
-				if (GameObject.Find(w[1]) is GameObject target)
-				{
-					Engine.Click(target.transform.position);
-					Run(Frame);
-				}
-				else
-					Engine.Output("no active object " + w[1]);
+				Engine.Click((GameObject.Find(w[1]) ?? throw new ArgumentException("no active object " + w[1])).transform.position);
+				Run(Frame);
 				break;
 			case "key":
 				Engine.Key(Enum.Parse<KeyCode>(w[1]));

@@ -232,14 +232,14 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.dead = i.owner.gameObject == go);
 		}
 
-		internal static IEnumerable<Collider> Colliders() =>
+		internal static List<Collider> Colliders() =>
 			Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).Where(c => c != null).ToList();
 
 		/// <summary>Sends OnTriggerEnter/OnTriggerExit to every script on both objects of a pair of
 		/// colliders, one a trigger, that begin or stop overlapping.</summary>
 		internal static void Triggers()
 		{
-			var cols = Colliders().ToList();
+			var cols = Colliders();
 			var overlapping = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
