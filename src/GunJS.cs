@@ -238,6 +238,7 @@ public class GunJS : MonoBehaviour
 		{
 			Ammo();
 			countdown = 60;
+			CancelInvoke();
 			InvokeRepeating("Countdown", (float)1, (float)1);
 			guiInfos.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Unlimited Ammo: ", (object)countdown), "s left.");
 			ammo = false;
@@ -508,8 +509,8 @@ public class GunJS : MonoBehaviour
 		deagle.GetComponent<Animation>().Play("takeIn");
 		deagle_mesh.GetComponent<Renderer>().enabled = true;
 		gun_Chosen = "deagle";
-		bulletCapacity = 7;
-		bulletCount = 7;
+		bulletCapacity = 12;
+		bulletCount = 12;
 		shotInterval = 0.3f;
 	}
 

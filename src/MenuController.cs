@@ -51,7 +51,6 @@ public class MenuController : MonoBehaviour {
         block.SetActive(false);
 
         level = PlayerPrefs.GetInt("level");
-        level = 5;
         //add clips to gun
         guns.GetComponent<Animation>().AddClip(deaglemp5, "deaglemp5");
         guns.GetComponent<Animation>().AddClip(mp5shotgun, "mp5shotgun");
@@ -379,12 +378,12 @@ public class MenuController : MonoBehaviour {
                             PlayerPrefs.SetString("GUN","stw25");
                             Application.LoadLevel("async");
                         }
-                        if(level > 3 && CurrentGunName == "submachine")
+                        if(level > 4 && CurrentGunName == "submachine")
                         {
                             PlayerPrefs.SetString("GUN","ump");
                             Application.LoadLevel("async");
                         }
-                        if(level > 4 && CurrentGunName == "newrifle")
+                        if(level > 3 && CurrentGunName == "newrifle")
                         {
                             PlayerPrefs.SetString("GUN","ak47");
                             Application.LoadLevel("async");

@@ -9,6 +9,7 @@ public class aim : MonoBehaviour {
 	public AnimationClip anim_Aim;
 	public AnimationClip anim_Aiming;
 	public GameObject gun;
+	bool aimHeld;
 	
 	public void Start () {
 		
@@ -21,10 +22,12 @@ public class aim : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		
-		// If the "aimButton" key is missing it defaults to 1, so a new Aiming coroutine starts
-		// every frame unless the key is 0.
-		if(PlayerPrefs.GetInt ("aimButton",1)!=0)
+		// If the "aimButton" key is missing it defaults to 1. Aiming starts once each time the
+		// key turns nonzero, not again while it stays so.
+		bool held = PlayerPrefs.GetInt ("aimButton",1)!=0;
+		if(held && !aimHeld)
 			StartCoroutine(Aiming());
+		aimHeld = held;
 		
 		
 		
@@ -34,8 +37,8 @@ public class aim : MonoBehaviour {
 		
 		gun.GetComponent<Animation>().Play ("Aim");
 		
-		// The wait uses the default clip of this object's own Animation component, not the gun's.
-		yield return new WaitForSeconds(GetComponent<Animation>().clip.length);
+		// Waits for the Aim clip just played on the gun.
+		yield return new WaitForSeconds(anim_Aim.length);
 		
 		gun.GetComponent<Animation>().Stop();
 		

@@ -115,6 +115,7 @@ public class playerLife : MonoBehaviour
 	public virtual IEnumerator extraAnimation ()
 	{
 		Debug.Log ("extra animation");
+		canCheck = false;
 		gunCamera.SetActive (false);
 		FPP.SetActive (false);
 		aim.SetActive (false);

@@ -13,7 +13,7 @@ public class randomRotate : MonoBehaviour {
     }
 
     void Update() {
-        transform.rotation = Quaternion.Lerp(transform.rotation, rotTarget, Time.time * Time.deltaTime);
+        transform.rotation = Quaternion.Lerp(transform.rotation, rotTarget, Time.deltaTime);
     }
 
     void randomRot() {

@@ -39,6 +39,7 @@ public class slowMotion : MonoBehaviour
         {
             currentSlowMo = 0;
             Time.timeScale = 1f;
+            Time.fixedDeltaTime = 0.02f;
         }
     }
 

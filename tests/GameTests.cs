@@ -32,7 +32,9 @@ public class GameTests : Play
 		Do("wait 0.02");
 		Assert.Equal("project_2", Application.loadedLevelName);
 		Assert.True(Get<Animation>("mainCamera").IsPlaying("cameraInitialAnimation_2_(extraWeapons)"));
-		Do("wait 2.2");
+		Do("wait 1.2");
+		Assert.False(On("FPP") || END.startCountdown);
+		Do("wait 1");
 		Assert.True(On("ump") && On("FPP"));
 		Assert.False(On("ak47") || On("deagleLaptops"));
 		Assert.Equal(32, Get<Camera>("gunCamera").fieldOfView);
@@ -103,7 +105,7 @@ public class GameTests : Play
 		Assert.Equal(40, Get<GunJS>("Gun").bulletCapacity);
 		Do("send Gun changeToDeagle", "wait 1.1");
 		Assert.True(On("deagle"));
-		Assert.Equal(7, Get<GunJS>("Gun").bulletCapacity);
+		Assert.Equal(12, Get<GunJS>("Gun").bulletCapacity);
 	}
 
 	[Fact]
@@ -123,6 +125,12 @@ public class GameTests : Play
 		Assert.True(On("aim"));
 		Do("set isWalking 1", "wait 0.1");
 		Assert.True(Get<Animation>("FPP").IsPlaying("walking"));
+		var gun = Get<Animation>("gun");
+		Get<aim>("aimer").anim_Aim.length = 0.5f;
+		Do("set aimButton 0", "wait 0.02", "set aimButton 1", "wait 0.56");
+		Assert.True(gun.IsPlaying("Aiming"));
+		Do("wait 1.5");
+		Assert.False(gun.isPlaying);
 		NoErrors();
 	}
 
@@ -299,6 +307,14 @@ public class GameTests : Play
 		var before = seeker.rotation;
 		Do("wait 0.5");
 		Assert.NotEqual(before, seeker.rotation);
+		Do("wait 50");
+		for (int frame = 0; frame < 3; frame++)
+		{
+			var a = seeker.forward;
+			Do("wait 0.02");
+			var b = seeker.forward;
+			Assert.True(a.x * b.x + a.y * b.y + a.z * b.z < 0.99999f, "still turning, not snapped to its target");
+		}
 	}
 
 	[Fact]
@@ -319,7 +335,10 @@ public class GameTests : Play
 		Do("move Player Servers", "wait 0.04", "move Player ammo", "wait 0.04");
 		Assert.Equal(90, Get<playerLife>("Player").Health);
 		Assert.Equal(1, Said("sound beep"));
-		Do("wait 59");
+		GunJS.ammo = true;
+		Do("wait 1.02");
+		Assert.Equal("Unlimited Ammo: 59s left.", Get<GUIText>("guiInfos").text);
+		Do("wait 59.1");
 		Assert.False(gun.unlimitedAmmo);
 		Assert.Equal(" ", Get<GUIText>("guiInfos").text);
 	}

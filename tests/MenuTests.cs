@@ -65,17 +65,17 @@ public class MenuTests : Play
 	[Fact]
 	public void ALockedWeaponShowsTheBlockAndCannotBeChosen()
 	{
-		Menu();
-		Get<MenuController>("menuCamera").level = 0;
+		Run("set level 4", "wait 6.1", "click PLAY", "click next", "click next", "click next", "click next");
+		Assert.False(On("block"));
 		Do("click next");
 		Assert.True(On("block"));
 		Do("click CHOOSE");
-		Assert.Contains("log mp5 | 0", Lines);
+		Assert.Contains("log submachine | 4", Lines);
 		Assert.DoesNotContain("level async", Lines);
 		Do("click back");
 		Assert.False(On("block"));
 		Do("click CHOOSE");
-		Assert.Equal("deagle", PlayerPrefs.GetString("GUN"));
+		Assert.Equal("ak47", PlayerPrefs.GetString("GUN"));
 		Assert.Equal("level async", Lines.Last());
 	}
 
