@@ -69,7 +69,7 @@ public static class Scenes
 		var gun = O("Gun").With<GunJS>().With<AudioSource>().GetComponent<GunJS>();
 		var master = O("GameMaster").With<GameMaster>().With<END>().With<slowMotion>().With<AudioSource>().GetComponent<GameMaster>();
 		Clips(O("gunCamera", z: -10).With<sight>().With<Camera>().With<Animation>(), "inAimMP5", "offAimMP5", "inAimShotgun", "offAimShotgun");
-		O("aimer").With<aim>().With<Animation>().GetComponent<Animation>().clip = Clip("aimer");
+		O("aimer").With<aim>();
 		O("gun").With<Animation>();
 		Clips(O("mainCamera", "MainCamera", z: -10).With<resolution>().With<Camera>().With<Animation>(), "cameraInitialAnimation_2_(extraWeapons)");
 		foreach (var weapon in new[] { "deagle", "mp5", "shotgun", "stw25", "ak47", "ump" })
