@@ -196,10 +196,9 @@ public class GunJS : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool right = true;
 		// Acts only while aiming; each branch clears the flag and plays the matching off-aim clip
 		// on the gun camera.
-		if (CFInput.GetButtonDown("change") && sight.isAiming == right)
+		if (CFInput.GetButtonDown("change") && sight.isAiming)
 		{
 			if (gun_Chosen == "deagle")
 			{
@@ -234,7 +233,7 @@ public class GunJS : MonoBehaviour
 		}
 		// Starts the bonus: Countdown runs every second from one second on, so 60 seconds later
 		// countdown reaches 0 and the check below ends it.
-		if (ammo == right)
+		if (ammo)
 		{
 			Ammo();
 			countdown = 60;
@@ -255,16 +254,14 @@ public class GunJS : MonoBehaviour
 
 	public virtual void SetTriggerState(bool fire)
 	{
-		GunJS gunjs;
 		// Fires at once only when the trigger goes from released to pressed; while it is held,
 		// FixedUpdate keeps calling FireBullet and shotInterval sets the rate.
 		if (fire != isFiring)
 		{
 			isFiring = fire;
-			gunjs = this;
 			if (fire)
 			{
-				gunjs.FireBullet();
+				FireBullet();
 			}
 		}
 	}
@@ -275,11 +272,9 @@ public class GunJS : MonoBehaviour
 	/// </summary>
 	public virtual void FixedUpdate()
 	{
-		GunJS gunjs;
 		if (isFiring)
 		{
-			gunjs = this;
-			gunjs.FireBullet();
+			FireBullet();
 		}
 	}
 

@@ -16,20 +16,18 @@ public class gunBone_animation : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Captured before Walking, so the aiming branch there snaps back to the bone's position
 		// from this frame.
 		this.gunBone_pos = this.gunBone.transform.position;
 		this.Walking();
 		// Runs after Walking, so aiming stops the clip even when isWalking just played it.
-		if (sight.willAim == flag)
+		if (sight.willAim)
 		{
 			base.gameObject.GetComponent<Animation>().Stop("walking");
 		}
 	}
 	public virtual void Walking()
 	{
-		bool flag;
 		if (PlayerPrefs.GetInt("isWalking") == 1)
 		{
 			base.gameObject.GetComponent<Animation>().Play("walking");
@@ -40,8 +38,7 @@ public class gunBone_animation : MonoBehaviour
 			{
 				base.gameObject.GetComponent<Animation>().Stop("walking");
 			}
-			flag = true;
-			if (sight.stillAiming == flag)
+			if (sight.stillAiming)
 			{
 				base.gameObject.GetComponent<Animation>().Stop("walking");
 				base.gameObject.transform.position = this.gunBone_pos;

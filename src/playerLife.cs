@@ -126,24 +126,23 @@ public class playerLife : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool a = true;
 		// Starts every frame but does nothing until serversSound.touched is set. It clears that
 		// flag at once, so one touch runs one sequence.
 		StartCoroutine (checkServers ());
-		if (ammo.touchedAmmo == a)
+		if (ammo.touchedAmmo)
 			touchedAmmo ();
 		if (!initialTip)
 			lifeGui.text = RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition (RuntimeServices.op_Addition ("LIFE: ", Health), "\nLaptops: "), laptops), "/5");
-		if (initialTip == a)
+		if (initialTip)
 			lifeGui.text = " ";
 		// canCheck limits this to one startGame call.
-		if (!mainCamera.GetComponent<Animation> ().IsPlaying ("animation") && canCheck == a) {
+		if (!mainCamera.GetComponent<Animation> ().IsPlaying ("animation") && canCheck) {
 			StartCoroutine (startGame ());
 			canCheck = false;
 		}
-		if (plusLaptop == a)
+		if (plusLaptop)
 			StartCoroutine (checkLaptop ());
-		if (Seekers == a) {
+		if (Seekers) {
 			MonoBehaviour.print ("seeker is true");
 			// Cleared right away so the repeat is scheduled once each time Seekers is set.
 			InvokeRepeating ("seekerSpawner", 5f, 5f);
@@ -220,7 +219,6 @@ public class playerLife : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter (Collider other)
 	{
-		bool a = true;
 		if (other.tag == "balaEnemy") {
 			// The HUD shows health from before the hit. Each enemy bullet costs 5, so 20 hits
 			// empty 100 without regeneration.
@@ -248,7 +246,7 @@ public class playerLife : MonoBehaviour
 				spawn09 = true;
 				spot09.SetActive (true);
 			}
-			if (spawn09 == a)
+			if (spawn09)
 				spot10.SetActive (true);
 		}
 		if (other.tag == "Servers") {
@@ -380,8 +378,7 @@ public class playerLife : MonoBehaviour
 
 	public virtual IEnumerator checkServers ()
 	{
-		bool a = true;
-		if (serversSound.touched == a) {
+		if (serversSound.touched) {
 			MonoBehaviour.print ("tocou");
 			serversSound.touched = false;
 			if (laptops >= 5) {
@@ -422,10 +419,9 @@ public class playerLife : MonoBehaviour
 
 	public virtual void touchedAmmo ()
 	{
-		bool a = true;
 		// Only the first ammo pickup refills health to 100 and sets GunJS.ammo; later calls change
 		// nothing.
-		if (ammoFirstTime == a) {
+		if (ammoFirstTime) {
 			GetComponent<AudioSource> ().clip = beep;
 			GetComponent<AudioSource> ().Play ();
 			GunJS.ammo = true;

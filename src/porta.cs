@@ -27,8 +27,7 @@ public class porta : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool t = true;
-		if (porta_tocou == t && porta_aberta == false)
+		if (porta_tocou && porta_aberta == false)
 			if (Input.GetMouseButtonDown (0)) {
 				RaycastHit hit = default(RaycastHit);
 				Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);

@@ -24,8 +24,7 @@ public class serversSound : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool a = true;
-		if (playerLife.objectiveConcluded == a) {
+		if (playerLife.objectiveConcluded) {
 			GetComponent<AudioSource> ().volume = 1f;
 			END.end = true;
 		}

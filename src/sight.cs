@@ -49,7 +49,6 @@ public class sight : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool a = true;
 		gun_Chosen = GunJS.gun_Chosen;
 		// isAiming changes only after the 0.3 s wait, so each press takes its direction from the
 		// last finished transition.
@@ -63,7 +62,7 @@ public class sight : MonoBehaviour
 			stillAiming = false;
 			StartCoroutine (offAiming ());
 		}
-		if (isAiming == a)
+		if (isAiming)
 			walkSpeed = true;
 		else
 			walkSpeed = false;
