@@ -27,9 +27,8 @@ public class bulletmove_02 : MonoBehaviour {
 		}
 		
 		if(other.tag == "enemy"){
-			GameObject blood02;
 			// Blood spawns at the bullet's position and rotation, and then the bullet is removed.
-			blood02 =  Instantiate (blood, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+			Instantiate (blood, gameObject.transform.position, gameObject.transform.rotation);
 			Destroy (gameObject);
 		}
 		

@@ -19,7 +19,7 @@ public class inimigo : MonoBehaviour
 		{
 			// Destroy is deferred to frame end, so the corpse still spawns at posicao_inimigo.
 			UnityEngine.Object.Destroy(base.gameObject);
-			GameObject corpse = UnityEngine.Object.Instantiate<GameObject>(this.inimigo_morto, posicao_inimigo.transform.position, posicao_inimigo.transform.rotation);
+			UnityEngine.Object.Instantiate(this.inimigo_morto, posicao_inimigo.transform.position, posicao_inimigo.transform.rotation);
 		}
 		// Hits use the weapon copied here on the previous Update.
 		this.gun_Chosen = GunJS.gun_Chosen;

@@ -34,7 +34,7 @@ public class zombieLife : MonoBehaviour
         // Only an exact zero triggers death; with 100 life and 25 per hit that is the fourth hit.
         if (life == 0)
         {
-            var clonsetempMorto = Instantiate(inimigo_morto, posicao_inimigo.transform.position,
+            Instantiate(inimigo_morto, posicao_inimigo.transform.position,
                 posicao_inimigo.transform.rotation);
             // The enemy is removed after a short delay instead of at once.
             StartCoroutine(cloneMorto());
