@@ -19,7 +19,7 @@ public class BulletJS : MonoBehaviour
 	public virtual void Init(GunJS gun)
 	{
 		this.gun = gun;
-		lifetime = (float)0;
+		lifetime = 0f;
 	}
 
 	/// <summary>

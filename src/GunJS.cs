@@ -144,7 +144,7 @@ public class GunJS : MonoBehaviour
 		d_muzzleFlash.GetComponent<Renderer>().enabled = false;
 		s_muzzleFlash.GetComponent<Renderer>().enabled = false;
 		stw_muzzleFlash.GetComponent<Renderer>().enabled = false;
-		SpotLight.GetComponent<Light>().intensity = (float)0;
+		SpotLight.GetComponent<Light>().intensity = 0f;
 		GetComponent<AudioSource>().volume = 0.6f;
 		// A name matching none of these branches keeps the constructor values (40 rounds, 0.175 s)
 		// and starts no shooting coroutine, so a shot only costs a round and plays the sound.
@@ -181,7 +181,7 @@ public class GunJS : MonoBehaviour
 			// The ump and ak47 reuse every mp5 path by changing the object mp5 points at; the ump
 			// needs at least two entries in extraWeapons.
 			mp5 = extraWeapons[1];
-			((Camera)gunCamera.GetComponent(typeof(Camera))).GetComponent<Camera>().fieldOfView = (float)32;
+			gunCamera.GetComponent<Camera>().fieldOfView = 32f;
 			// Pointing d_muzzleFlash at the ump flash makes mp5Shooting light that one.
 			d_muzzleFlash = ump_MuzzleFlash;
 		}
@@ -238,8 +238,8 @@ public class GunJS : MonoBehaviour
 			Ammo();
 			countdown = 60;
 			CancelInvoke();
-			InvokeRepeating("Countdown", (float)1, (float)1);
-			guiInfos.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Unlimited Ammo: ", (object)countdown), "s left.");
+			InvokeRepeating("Countdown", 1f, 1f);
+			guiInfos.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Unlimited Ammo: ", countdown), "s left.");
 			ammo = false;
 		}
 		// Once countdown is at zero this runs every frame; CancelInvoke stops every invoke on this
@@ -363,16 +363,16 @@ public class GunJS : MonoBehaviour
 	{
 		// Int Random.Range excludes its top value, so each shot adds a random 0 to 89 degree yaw
 		// to the flash.
-		d_muzzleFlash.Rotate((float)0, (float)UnityEngine.Random.Range(0, 90), (float)0);
+		d_muzzleFlash.Rotate(0f, UnityEngine.Random.Range(0, 90), 0f);
 		d_muzzleFlash.GetComponent<Renderer>().enabled = true;
-		SpotLight.GetComponent<Light>().intensity = (float)1;
+		SpotLight.GetComponent<Light>().intensity = 1f;
 		deagle.GetComponent<Animation>().AddClip(d_Shooting, "shoot");
 		deagle.GetComponent<Animation>().Play("shoot");
 		UnityEngine.Object.Instantiate(bullet, bullet_position.transform.position, bullet_position.transform.rotation);
 		// Flash and light stay on for 0.1 s, less than the deagle's 0.3 s interval.
 		yield return new WaitForSeconds(0.1f);
 		d_muzzleFlash.GetComponent<Renderer>().enabled = false;
-		SpotLight.GetComponent<Light>().intensity = (float)0;
+		SpotLight.GetComponent<Light>().intensity = 0f;
 	}
 
 	public virtual IEnumerator deagleReloading()
@@ -383,16 +383,16 @@ public class GunJS : MonoBehaviour
 		deagle.GetComponent<Animation>().Play("reload");
 		// bulletCount refills only after the wait; shots fired in the meantime still draw from the
 		// old count.
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		bulletCount = bulletCapacity;
 	}
 
 	public virtual IEnumerator mp5Shooting()
 	{
 		Debug.Log(RuntimeServices.op_Addition("gun_Chosen", gun_Chosen));
-		d_muzzleFlash.Rotate((float)0, (float)UnityEngine.Random.Range(0, 90), (float)0);
+		d_muzzleFlash.Rotate(0f, UnityEngine.Random.Range(0, 90), 0f);
 		d_muzzleFlash.GetComponent<Renderer>().enabled = true;
-		SpotLight.GetComponent<Light>().intensity = (float)1;
+		SpotLight.GetComponent<Light>().intensity = 1f;
 		mp5.GetComponent<Animation>().AddClip(mp5_Shooting, "shoot");
 		mp5.GetComponent<Animation>().Play("shoot");
 		UnityEngine.Object.Instantiate(bullet, bullet_position.transform.position, bullet_position.transform.rotation);
@@ -400,7 +400,7 @@ public class GunJS : MonoBehaviour
 		// goes off before the next shot.
 		yield return new WaitForSeconds(0.05f);
 		d_muzzleFlash.GetComponent<Renderer>().enabled = false;
-		SpotLight.GetComponent<Light>().intensity = (float)0;
+		SpotLight.GetComponent<Light>().intensity = 0f;
 	}
 
 	public virtual IEnumerator mp5Reloading()
@@ -409,15 +409,15 @@ public class GunJS : MonoBehaviour
 		GetComponent<AudioSource>().Play();
 		mp5.GetComponent<Animation>().AddClip(mp5_Reloading, "reload");
 		mp5.GetComponent<Animation>().Play("reload");
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		bulletCount = bulletCapacity;
 	}
 
 	public virtual IEnumerator shotgunShooting()
 	{
-		s_muzzleFlash.Rotate((float)0, (float)UnityEngine.Random.Range(0, 90), (float)0);
+		s_muzzleFlash.Rotate(0f, UnityEngine.Random.Range(0, 90), 0f);
 		s_muzzleFlash.GetComponent<Renderer>().enabled = true;
-		SpotLight.GetComponent<Light>().intensity = (float)1;
+		SpotLight.GetComponent<Light>().intensity = 1f;
 		shotgun.GetComponent<Animation>().AddClip(shotgun_Shooting, "shoot");
 		shotgun.GetComponent<Animation>().Play("shoot");
 		UnityEngine.Object.Instantiate(bulletShotgun, bullet_position.transform.position, bullet_position.transform.rotation);
@@ -425,7 +425,7 @@ public class GunJS : MonoBehaviour
 		UnityEngine.Object.Instantiate(bulletShotgun, bullet_position_shotgun02.transform.position, bullet_position_shotgun02.transform.rotation);
 		yield return new WaitForSeconds(0.1f);
 		s_muzzleFlash.GetComponent<Renderer>().enabled = false;
-		SpotLight.GetComponent<Light>().intensity = (float)0;
+		SpotLight.GetComponent<Light>().intensity = 0f;
 	}
 
 	public virtual IEnumerator shotgunReloading()
@@ -441,28 +441,28 @@ public class GunJS : MonoBehaviour
 
 	public virtual IEnumerator stw25Shooting()
 	{
-		stw_muzzleFlash.Rotate((float)0, (float)UnityEngine.Random.Range(0, 90), (float)0);
+		stw_muzzleFlash.Rotate(0f, UnityEngine.Random.Range(0, 90), 0f);
 		stw_muzzleFlash.GetComponent<Renderer>().enabled = true;
-		SpotLight.GetComponent<Light>().intensity = (float)1;
+		SpotLight.GetComponent<Light>().intensity = 1f;
 		stw25.GetComponent<Animation>().AddClip(stw25_Shooting, "shoot");
 		stw25.GetComponent<Animation>().Play("shoot");
 		UnityEngine.Object.Instantiate(bullet, bullet_position.transform.position, bullet_position.transform.rotation);
 		yield return new WaitForSeconds(0.1f);
 		stw_muzzleFlash.GetComponent<Renderer>().enabled = false;
-		SpotLight.GetComponent<Light>().intensity = (float)0;
+		SpotLight.GetComponent<Light>().intensity = 0f;
 		// Second round of the burst, 0.15 s after the first. Its sound is played here because
 		// FireBullet plays only one. The whole burst takes 0.25 s, inside the 1 s interval.
 		yield return new WaitForSeconds(0.05f);
 		GetComponent<AudioSource>().PlayOneShot(shotSound);
-		stw_muzzleFlash.Rotate((float)0, (float)UnityEngine.Random.Range(0, 90), (float)0);
+		stw_muzzleFlash.Rotate(0f, UnityEngine.Random.Range(0, 90), 0f);
 		stw_muzzleFlash.GetComponent<Renderer>().enabled = true;
-		SpotLight.GetComponent<Light>().intensity = (float)1;
+		SpotLight.GetComponent<Light>().intensity = 1f;
 		stw25.GetComponent<Animation>().AddClip(stw25_Shooting, "shoot");
 		stw25.GetComponent<Animation>().Play("shoot");
 		UnityEngine.Object.Instantiate(bullet, bullet_position.transform.position, bullet_position.transform.rotation);
 		yield return new WaitForSeconds(0.1f);
 		stw_muzzleFlash.GetComponent<Renderer>().enabled = false;
-		SpotLight.GetComponent<Light>().intensity = (float)0;
+		SpotLight.GetComponent<Light>().intensity = 0f;
 	}
 
 	public virtual IEnumerator stw25Reloading()
@@ -471,7 +471,7 @@ public class GunJS : MonoBehaviour
 		GetComponent<AudioSource>().Play();
 		stw25.GetComponent<Animation>().AddClip(stw25_Reloading, "reload");
 		stw25.GetComponent<Animation>().Play("reload");
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		bulletCount = bulletCapacity;
 	}
 
@@ -481,7 +481,7 @@ public class GunJS : MonoBehaviour
 		deagle.GetComponent<Animation>().Play("takeOut");
 		// Stats and gun_Chosen change only after the 1 s take-out, so until then firing and
 		// reloading still use the old gun.
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		deagle.SetActive(false);
 		mp5.SetActive(true);
 		mp5.GetComponent<Animation>().AddClip(mp5_takeIn, "takeIn");
@@ -497,7 +497,7 @@ public class GunJS : MonoBehaviour
 	{
 		mp5.GetComponent<Animation>().AddClip(mp5_takeOut, "takeOut");
 		mp5.GetComponent<Animation>().Play("takeOut");
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		deagle.SetActive(true);
 		mp5.SetActive(false);
 		deagle.GetComponent<Animation>().AddClip(d_takeIn, "takeIn");
@@ -520,7 +520,7 @@ public class GunJS : MonoBehaviour
 	public virtual void Countdown()
 	{
 		countdown--;
-		guiInfos.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Unlimited Ammo: ", (object)countdown), "s left.");
+		guiInfos.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Unlimited Ammo: ", countdown), "s left.");
 	}
 
 	public virtual void Main()

@@ -98,7 +98,7 @@ public class MenuController : MonoBehaviour {
     /// </summary>
     void updateBuy() {
         for (int i = 0; i < buyOptions.Length; i++) {
-            ((TextMesh)buyOptions[i].GetComponent(typeof(TextMesh))).text = "$" + moneyToSpend[i];
+            buyOptions[i].GetComponent<TextMesh>().text = "$" + moneyToSpend[i];
             if (i == 0) {
                 if (PlayerPrefs.GetInt("isBoughtMP5") == 1) {
                     isBought[i] = true;
@@ -188,7 +188,7 @@ public class MenuController : MonoBehaviour {
                     CHOOSE.SetActive(true);
                     OtherGames.SetActive(true);
 
-                    ((TextMesh)currentMoneyOBJ.GetComponent(typeof(TextMesh))).text = "$" + PlayerPrefs.GetInt("Money");
+                    currentMoneyOBJ.GetComponent<TextMesh>().text = "$" + PlayerPrefs.GetInt("Money");
                 }
                 else
                 if(hit.transform.tag == "NEXT")
