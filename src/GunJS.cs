@@ -308,9 +308,9 @@ public class GunJS : MonoBehaviour
 
 	private void FireBullet()
 	{
-		// Same as elapsed >= shotInterval. lastShotTime starts at 0, so nothing fires during the
-		// first shotInterval seconds of play, e.g. the first second for the shotgun.
-		if (!(Time.time - lastShotTime < shotInterval))
+		// lastShotTime starts at 0, so nothing fires during the first shotInterval seconds of play,
+		// e.g. the first second for the shotgun.
+		if (Time.time - lastShotTime >= shotInterval)
 		{
 			// Set before the ammo check, so empty clicks are rate-limited too.
 			lastShotTime = Time.time;
@@ -345,13 +345,13 @@ public class GunJS : MonoBehaviour
 				{
 					StartCoroutine(mp5Shooting());
 				}
-				if (!((GetComponent<AudioSource>() == null) || (shotSound == null)))
+				if (GetComponent<AudioSource>() != null && shotSound != null)
 				{
 					GetComponent<AudioSource>().loop = false;
 					GetComponent<AudioSource>().PlayOneShot(shotSound);
 				}
 			}
-			else if (!((GetComponent<AudioSource>() == null) || (emptySound == null)))
+			else if (GetComponent<AudioSource>() != null && emptySound != null)
 			{
 				GetComponent<AudioSource>().loop = false;
 				GetComponent<AudioSource>().PlayOneShot(emptySound);
