@@ -8,18 +8,18 @@ public class guiText : MonoBehaviour
 	public virtual void Start()
 	{
 		// Shown until the first Update.
-		base.GetComponent<GUIText>().text = "...";
+		GetComponent<GUIText>().text = "...";
 	}
 	public virtual void Update()
 	{
 		// Any value besides 0 or 1 keeps the previous text.
 		if (PlayerPrefs.GetInt("actionButton") == 0)
 		{
-			base.GetComponent<GUIText>().text = "Nenhum botao de açao pressionado";
+			GetComponent<GUIText>().text = "Nenhum botao de açao pressionado";
 		}
 		if (PlayerPrefs.GetInt("actionButton") == 1)
 		{
-			base.GetComponent<GUIText>().text = "Botao 'Action' esta sendo pressionado";
+			GetComponent<GUIText>().text = "Botao 'Action' esta sendo pressionado";
 		}
 	}
 	public guiText() { }

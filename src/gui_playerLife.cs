@@ -11,7 +11,7 @@ public class gui_playerLife : MonoBehaviour
 	public virtual void Update()
 	{
 		// Rebuilt each frame; unset keys read as 0, e.g. "Player Life: 0" then "Zombie Life: 0".
-		base.GetComponent<GUIText>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Player Life: ", PlayerPrefs.GetInt("playerLife")), "\nZombie Life: "), PlayerPrefs.GetInt("zombieLife"));
+		GetComponent<GUIText>().text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Player Life: ", PlayerPrefs.GetInt("playerLife")), "\nZombie Life: "), PlayerPrefs.GetInt("zombieLife"));
 	}
 	public gui_playerLife() { }
 }

@@ -11,8 +11,8 @@ public class gunBone_animation : MonoBehaviour
 	public GameObject gunBone;
 	public virtual void Start()
 	{
-		base.gameObject.GetComponent<Animation>().AddClip(this.walking, "walking");
-		base.gameObject.GetComponent<Animation>().AddClip(this.stopWalking, "stopWalking");
+		gameObject.GetComponent<Animation>().AddClip(this.walking, "walking");
+		gameObject.GetComponent<Animation>().AddClip(this.stopWalking, "stopWalking");
 	}
 	public virtual void Update()
 	{
@@ -23,25 +23,25 @@ public class gunBone_animation : MonoBehaviour
 		// Runs after Walking, so aiming stops the clip even when isWalking just played it.
 		if (sight.willAim)
 		{
-			base.gameObject.GetComponent<Animation>().Stop("walking");
+			gameObject.GetComponent<Animation>().Stop("walking");
 		}
 	}
 	public virtual void Walking()
 	{
 		if (PlayerPrefs.GetInt("isWalking") == 1)
 		{
-			base.gameObject.GetComponent<Animation>().Play("walking");
+			gameObject.GetComponent<Animation>().Play("walking");
 		}
 		if (PlayerPrefs.GetInt("isWalking") == 0)
 		{
 			if (!sight.stillAiming)
 			{
-				base.gameObject.GetComponent<Animation>().Stop("walking");
+				gameObject.GetComponent<Animation>().Stop("walking");
 			}
 			if (sight.stillAiming)
 			{
-				base.gameObject.GetComponent<Animation>().Stop("walking");
-				base.gameObject.transform.position = this.gunBone_pos;
+				gameObject.GetComponent<Animation>().Stop("walking");
+				gameObject.transform.position = this.gunBone_pos;
 			}
 		}
 	}

@@ -18,7 +18,7 @@ public class inimigo : MonoBehaviour
 		if (this.life <= 0)
 		{
 			// Destroy is deferred to frame end, so the corpse still spawns at posicao_inimigo.
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 			UnityEngine.Object.Instantiate(this.inimigo_morto, posicao_inimigo.transform.position, posicao_inimigo.transform.rotation);
 		}
 		// Hits use the weapon copied here on the previous Update.

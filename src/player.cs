@@ -17,7 +17,7 @@ public class player : MonoBehaviour
 	public virtual void OnTriggerEnter (Collider other)
 	{
 		if (other.tag == "porta") {
-			MonoBehaviour.print ("success");
+			print ("success");
 			// Stores the door touch under PlayerPrefs key "action".
 			PlayerPrefs.SetString ("action", "porta1");
 		}

@@ -143,7 +143,7 @@ public class playerLife : MonoBehaviour
 		if (plusLaptop)
 			StartCoroutine (checkLaptop ());
 		if (Seekers) {
-			MonoBehaviour.print ("seeker is true");
+			print ("seeker is true");
 			// Cleared right away so the repeat is scheduled once each time Seekers is set.
 			InvokeRepeating ("seekerSpawner", 5f, 5f);
 			Seekers = false;
@@ -282,10 +282,10 @@ public class playerLife : MonoBehaviour
 				spot06.SetActive (true);
 				spot07.SetActive (true);
 				spot08.SetActive (true);
-				MonoBehaviour.print ("invocado");
+				print ("invocado");
 			}
 			if (laptops <= 4)
-				MonoBehaviour.print ("menos que 5");
+				print ("menos que 5");
 		}
 		if (other.tag == "ammo")
 			touchedAmmo ();
@@ -352,7 +352,7 @@ public class playerLife : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator seekerSpawner ()
 	{
-		MonoBehaviour.print ("dentro da funcao");
+		print ("dentro da funcao");
 		UnityEngine.Object.Instantiate (seeker, seeker_spawner.transform.position, seeker_spawner.transform.rotation);
 		yield return new WaitForSeconds (1f);
 		UnityEngine.Object.Instantiate (seeker, seeker_spawner.transform.position, seeker_spawner.transform.rotation);
@@ -379,12 +379,12 @@ public class playerLife : MonoBehaviour
 	public virtual IEnumerator checkServers ()
 	{
 		if (serversSound.touched) {
-			MonoBehaviour.print ("tocou");
+			print ("tocou");
 			serversSound.touched = false;
 			if (laptops >= 5) {
-				MonoBehaviour.print ("mais que 5 laptops");
+				print ("mais que 5 laptops");
 				if (!objectiveConcluded) {
-					MonoBehaviour.print ("invocado");
+					print ("invocado");
 					GetComponent<AudioSource> ().clip = alarm;
 					GetComponent<AudioSource> ().Play ();
 					yield return new WaitForSeconds (2f);

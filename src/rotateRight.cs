@@ -11,7 +11,7 @@ public class rotateRight : MonoBehaviour
 	public virtual void Update()
 	{
 		// Turns 60 degrees per second about local Y; a full turn takes 6 seconds.
-		base.transform.Rotate(Vector3.up, Time.deltaTime * 60, Space.Self);
+		transform.Rotate(Vector3.up, Time.deltaTime * 60, Space.Self);
 	}
 	public rotateRight() { }
 }
