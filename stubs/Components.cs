@@ -73,7 +73,6 @@ namespace UnityEngine
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string playing;
 		double since;
-		public AnimationClip clip;
 
 		/// <summary>Whether a clip is playing, as `show` reports it.</summary>
 		public bool isPlaying => playing != null && IsPlaying(playing);
